@@ -48,9 +48,14 @@ Player<AudioScriptKick> ();
 Player<AudioScriptPiano> ();
 Player<AudioScriptSintezator> ();
 
-foreach (GameObject go in GameObject.Scene.ToList ()) {
-	go.SendMessage ("Start");
+void Send (string message)
+{
+	foreach (GameObject go in GameObject.Scene.ToList ()) {
+		go.SendMessage (message);
+	}
 }
+
+Send ("Start");
 string line;
 while ((line = Console.ReadLine ()) != null) {
 	string[] words = line.Trim ().Split (' ', StringSplitOptions.RemoveEmptyEntries);
@@ -68,9 +73,7 @@ while ((line = Console.ReadLine ()) != null) {
 	} else if (command != "") {
 		Console.WriteLine ("unknown command: " + line + " (see CARD, lose CARD, space, torch or an empty line)");
 	}
-	foreach (GameObject go in GameObject.Scene.ToList ()) {
-		go.SendMessage ("Update");
-	}
+	Send ("Update");
 	Input.KeysDown.Clear ();
 	var playing = GameObject.Scene.Select (go => go.GetComponent<AudioSource> ()).Where (s => s != null && s.isPlaying && !s.mute);
 	var turns = models.Select (m => m.name + " " + m.transform.localEulerAngles.x + "/" + m.transform.localEulerAngles.y + "/" + m.transform.localEulerAngles.z);

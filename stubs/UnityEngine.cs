@@ -88,8 +88,8 @@ namespace UnityEngine
 	{
 		private Transform parent;
 
-		// Angles add up axis by axis: exact for turns about one axis, which is all the scripts make,
-		// and the same in Self and World space while no parent is turned.
+		// Angles add up axis by axis: exact while an object only turns about one axis, as the scripts
+		// make it; Self and World space are taken alike.
 		public Vector3 localEulerAngles { get; private set; }
 
 		public void SetParent (Transform parent)

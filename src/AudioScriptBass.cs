@@ -28,7 +28,7 @@ public class AudioScriptBass : MonoBehaviour
 		foreach (var tb in trackableBehaviours) {
 			String name = tb.TrackableName;
 			if (name == "bass_shape") {
-				audioSource.mute = !audioSource.mute;
+				audioSource.mute = false;
 				ImageTarget imageTarget = tb.Trackable as ImageTarget;
 				Vector2 size = imageTarget.GetSize ();
 				Debug.Log ("Active image target:" + name + "\u00A0 -size: " + size.x + ", " + size.y);

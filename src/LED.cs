@@ -3,10 +3,10 @@ using Vuforia;
 
 public class LED : MonoBehaviour {
 
-private bool light = true;
+private bool light = false;
 
     public void FlashLight(){
-		// light starts true, so the first press turns the torch off.
+		// light starts false, as the torch does, so the first press turns the torch on.
 		light =! light;
 		CameraDevice.Instance.SetFlashTorchMode (light);
 	}

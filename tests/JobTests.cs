@@ -99,14 +99,14 @@ public class JobTests
 	}
 
 	[Fact]
-	public void TorchButtonTurnsTheTorchOffThenOn ()
+	public void TorchButtonTurnsTheTorchOnThenOff ()
 	{
 		LED led = new GameObject ("button").AddComponent<LED> ();
 
 		led.FlashLight ();
-		Assert.False (CameraDevice.Instance.TorchOn);
-		led.FlashLight ();
 		Assert.True (CameraDevice.Instance.TorchOn);
+		led.FlashLight ();
+		Assert.False (CameraDevice.Instance.TorchOn);
 	}
 
 	[Theory]
@@ -135,22 +135,23 @@ public class JobTests
 	}
 
 	[Fact]
-	public void BassCardFlipsTheMuteOfItsSourceEachFrame ()
+	public void BassCardUnmutesItsSourceWhileInView ()
 	{
 		GameObject go = new GameObject ("bass");
 		AudioScriptBass bass = go.AddComponent<AudioScriptBass> ();
 		bass.MusicClip = new AudioClip ();
 		bass.MusicSource = go.AddComponent<AudioSource> ();
+		bass.MusicSource.mute = true;
 		TrackableBehaviour card = Card (new GameObject ("card"), "bass_shape");
 		Frame ("Start");
 		Assert.Same (bass.MusicClip, bass.MusicSource.clip);
 
 		Frame ("Update");
-		Assert.False (bass.MusicSource.mute);
+		Assert.True (bass.MusicSource.mute);
 
 		card.ReportStatus (TrackableBehaviour.Status.TRACKED);
 		Frame ("Update");
-		Assert.True (bass.MusicSource.mute);
+		Assert.False (bass.MusicSource.mute);
 		Frame ("Update");
 		Assert.False (bass.MusicSource.mute);
 	}

@@ -94,12 +94,12 @@ namespace Vuforia
 				mTrackableBehaviour.TrackableName == "sintezator" )
 			{
 				
-				GameObject.Find("ImageTarget_bass").GetComponent<AudioSource> ().GetComponent<AudioSource>().Play();
-				GameObject.Find("ImageTarget_piano").GetComponent<AudioSource> ().GetComponent<AudioSource>().Play();
-				GameObject.Find("ImageTarget_beat").GetComponent<AudioSource> ().GetComponent<AudioSource>().Play();
-				GameObject.Find("ImageTarget_clap").GetComponent<AudioSource> ().GetComponent<AudioSource>().Play();
-				GameObject.Find("ImageTarget_kick").GetComponent<AudioSource> ().GetComponent<AudioSource>().Play();
-				GameObject.Find("ImageTarget_sintezator").GetComponent<AudioSource> ().GetComponent<AudioSource>().Play();
+				GameObject.Find("ImageTarget_bass").GetComponent<AudioSource> ().Play();
+				GameObject.Find("ImageTarget_piano").GetComponent<AudioSource> ().Play();
+				GameObject.Find("ImageTarget_beat").GetComponent<AudioSource> ().Play();
+				GameObject.Find("ImageTarget_clap").GetComponent<AudioSource> ().Play();
+				GameObject.Find("ImageTarget_kick").GetComponent<AudioSource> ().Play();
+				GameObject.Find("ImageTarget_sintezator").GetComponent<AudioSource> ().Play();
 			}
 			
 

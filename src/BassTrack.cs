@@ -29,7 +29,7 @@ public class BassTrack : MonoBehaviour
 				// Only unmutes; the lost handler mutes all six again.
 				audioSource.mute = false;
 				// One degree about local X per frame, so 60 fps spins 60 degrees per second.
-				GameObject.Find ("BassGuitar_cl").GetComponent<Transform> ().transform.Rotate (new Vector3 (1, 0, 0), Space.Self);
+				GameObject.Find ("BassGuitar_cl").GetComponent<Transform> ().Rotate (new Vector3 (1, 0, 0), Space.Self);
 				Debug.Log ("Active image target:" + name + "\u00A0 -size: " + size.x + ", " + size.y);
 			}
 		}

@@ -29,7 +29,7 @@ public class BeatTrack : MonoBehaviour
 				// Only unmutes; the lost handler mutes all six again.
 				audioSource.mute = false;
 				// One degree about local Y per frame, so 60 fps spins 60 degrees per second.
-				GameObject.Find ("beatmax").GetComponent<Transform> ().transform.Rotate (new Vector3 (0, 1, 0), Space.Self);
+				GameObject.Find ("beatmax").GetComponent<Transform> ().Rotate (new Vector3 (0, 1, 0), Space.Self);
 				Debug.Log ("Active image target:" + name + "\u00A0 -size: " + size.x + ", " + size.y);
 			}
 		}
